@@ -69,6 +69,8 @@ namespace SystemInfo
                 objMailMsg.Subject = "SysInfo - Drives status on " + WindowsIdentity.GetCurrent().Name.ToString();
                 objMailMsg.Body = successMessage;
                 objMailMsg.IsBodyHtml = true;
+                // Base64 keeps the one-line HTML body within SMTP's 1000-character line limit.
+                objMailMsg.BodyEncoding = System.Text.Encoding.UTF8;
                 objSMTP.Host = File.ReadAllText(DirLocation + "\\mail_host.txt");
                 //send message
                 objSMTP.Send(objMailMsg);

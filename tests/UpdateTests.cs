@@ -1,0 +1,77 @@
+/*
+ * Tests of Update against an HttpListener on 127.0.0.1 that serves one XML document at /update.xml
+ * and answers 404 for anything else.
+ */
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml;
+using Commondll.tool;
+using Xunit;
+
+namespace Tests
+{
+    public class UpdateTests : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly string url;
+        private string xml = "<Data><Version>1.0.0.0</Version><UpdateState>2</UpdateState></Data>";
+
+        public UpdateTests()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            listener.BeginGetContext(Serve, null);
+        }
+
+        private void Serve(IAsyncResult result)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = listener.EndGetContext(result);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            listener.BeginGetContext(Serve, null);
+            if (context.Request.Url.AbsolutePath != "/update.xml")
+            {
+                context.Response.StatusCode = 404;
+            }
+            else if (context.Request.HttpMethod == "GET")
+            {
+                byte[] body = Encoding.UTF8.GetBytes(xml);
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            }
+            context.Response.Close();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+
+        [Fact]
+        public void ProcessItemParsesTheServedXml()
+        {
+            XmlDocument doc = Update.ProcessItem(url + "update.xml");
+
+            Assert.Equal("1.0.0.0", doc.SelectSingleNode("/Data/Version").InnerText);
+            Assert.Equal("2", doc.SelectSingleNode("/Data/UpdateState").InnerText);
+        }
+
+        [Fact]
+        public void HttpFileExistIsTrueOnlyForOK()
+        {
+            Assert.True(Update.HttpFileExist(url + "update.xml"));
+            Assert.False(Update.HttpFileExist(url + "missing.xml"));
+        }
+    }
+}
