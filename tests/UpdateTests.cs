@@ -1,8 +1,9 @@
 /*
  * Tests of Update against an HttpListener on 127.0.0.1 that serves one XML document at /update.xml
- * and answers 404 for anything else.
+ * and answers 404 for anything else; getData's client exe and UIConfig.ini lie in the app base.
  */
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -72,6 +73,27 @@ namespace Tests
         {
             Assert.True(Update.HttpFileExist(url + "update.xml"));
             Assert.False(Update.HttpFileExist(url + "missing.xml"));
+        }
+
+        [Theory]
+        [InlineData("1.0.0.0", "1", true)]
+        [InlineData("1.0.0.0", "2", false)]
+        [InlineData("1.0.0.1", "1", false)]
+        [InlineData("1.0.0.0", null, true)]
+        public void GetDataWantsTheSameVersionAndAHigherUpdateState(string serverVersion, string localState, bool expected)
+        {
+            // The test host's ApplicationBase has no trailing separator, so paths are joined as getData joins them.
+            string appBase = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
+            File.Copy(typeof(Update).Assembly.Location, appBase + "BanBanTong.exe", true);
+            Directory.CreateDirectory(appBase + "BoardBBT");
+            File.Delete(appBase + "BoardBBT/UIConfig.ini");
+            if (localState != null)
+            {
+                File.WriteAllText(appBase + "BoardBBT/UIConfig.ini", "[Settings]\nUpdateState=" + localState + "\n");
+            }
+            xml = "<Data><Version>" + serverVersion + "</Version><UpdateState>2</UpdateState></Data>";
+
+            Assert.Equal(expected, Update.getData(url + "update.xml"));
         }
     }
 }

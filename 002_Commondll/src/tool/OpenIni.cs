@@ -1,7 +1,6 @@
 /*
  * Reads and writes key values in one INI file through the Windows profile-string functions in
- * kernel32. The path is stored in a static field, so creating a new OpenIni redirects every
- * existing instance to the newest path.
+ * kernel32. Each instance keeps the path it was made with.
  */
 using System.Text;
 using System.Runtime.InteropServices;//使用非托管代码必须导入的服务
@@ -18,9 +17,9 @@ namespace Commondll.tool
         private static extern int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
 
         /// <summary>
-        /// Static, so it holds the path from the most recent constructor call for all instances.
+        /// The INI file of this instance.
         /// </summary>
-        private static string sPath;
+        private string sPath;
 
         public OpenIni(string path)
         {
