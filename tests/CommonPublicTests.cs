@@ -21,11 +21,16 @@ namespace Tests
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             string exe = Path.Combine(dir, "closeexetest");
             File.Copy("/bin/sleep", exe);
+            File.Copy("/bin/sleep", exe + "x");
             Process p = Process.Start(exe, "60");
+            Process longer = Process.Start(exe + "x", "60");
 
             CommonPublic.CloseExe("closeexetest.exe");
 
             Assert.True(p.WaitForExit(5000));
+            // A name that only contains the one asked for is another program.
+            Assert.False(longer.WaitForExit(500));
+            longer.Kill();
             Directory.Delete(dir, true);
         }
 
@@ -36,6 +41,11 @@ namespace Tests
             File.WriteAllText(file, "abc");
 
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", CommonPublic.GetMD5HashFromFile(file));
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                // Another reader lets others read, so the hash must only ask to read.
+                Assert.Equal("900150983cd24fb0d6963f7d28e17f72", CommonPublic.GetMD5HashFromFile(file));
+            }
             File.Delete(file);
             Assert.Equal("", CommonPublic.GetMD5HashFromFile(file));
         }

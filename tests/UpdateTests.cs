@@ -7,6 +7,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml;
 using Commondll.tool;
 using Xunit;
@@ -66,6 +67,22 @@ namespace Tests
 
             Assert.Equal("1.0.0.0", doc.SelectSingleNode("/Data/Version").InnerText);
             Assert.Equal("2", doc.SelectSingleNode("/Data/UpdateState").InnerText);
+        }
+
+        [Fact]
+        public void ProcessItemReleasesTheConnectionOfABrokenDocument()
+        {
+            xml = "<Data></Version>";
+            // Two connections to a server are the most, so a third load waits if the first two stay open.
+            Task loads = Task.Run(() =>
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Throws<XmlException>(() => Update.ProcessItem(url + "update.xml"));
+                }
+            });
+
+            Assert.True(loads.Wait(10000));
         }
 
         [Fact]

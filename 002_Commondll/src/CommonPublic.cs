@@ -1,6 +1,6 @@
 /*
  * Static helpers that work independently: ip caches the backend address chosen by test.GetIP,
- * CloseExe kills processes by name fragment, GetMD5HashFromFile hashes a file, DeleteDir removes a
+ * CloseExe kills processes by name, GetMD5HashFromFile hashes a file, DeleteDir removes a
  * folder tree, log appends to a per-day error file, and GetLocalIpAddress and GetTimeStamp report
  * host addresses and a millisecond count. CloseExe, the hash, DeleteDir and log catch their own
  * exceptions.
@@ -34,16 +34,19 @@ namespace Commondll
         {
             try
             {
-                // ProcessName has no .exe suffix, so it is stripped; the test is a substring
-                // match, so abc.exe also kills abcd and xabc, and one failing Kill ends the loop
-                // through the outer catch.
+                // ProcessName has no .exe suffix, so it is stripped; only processes of exactly
+                // that name are killed, and one that can't be killed doesn't stop the others.
                 pathName = pathName.Replace(".exe", "");
                 Process[] arrayProcess = System.Diagnostics.Process.GetProcesses();
                 foreach (Process p in arrayProcess)
                 {
-                    if (p.ProcessName.ToString().Contains(pathName))
+                    if (p.ProcessName.ToString() == pathName)
                     {
-                        p.Kill();
+                        try
+                        {
+                            p.Kill();
+                        }
+                        catch { }
                     }
                 }
             }
@@ -56,7 +59,7 @@ namespace Commondll
         {
             try
             {
-                FileStream file = new FileStream(fileName, System.IO.FileMode.Open);
+                FileStream file = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
                 file.Close();
@@ -102,6 +105,7 @@ namespace Commondll
                         if (File.Exists(f))
                         {
                             //如果有子文件删除文件
+                            File.SetAttributes(f, FileAttributes.Normal);
                             File.Delete(f);
                           Console.WriteLine(f);
                         }

@@ -218,6 +218,7 @@ namespace Commondll
                 // Only the first row is needed, so the loop stops after one read.
                 break;
             }
+            read1.Close();
             return resultlistid;
         }
 
@@ -236,6 +237,7 @@ namespace Commondll
                 resultlistid = read1.GetInt64(read1.GetOrdinal("listid"));
                 break;
             }
+            read1.Close();
             return resultlistid;
         }
 
@@ -307,6 +309,7 @@ namespace Commondll
                     resultgfxt.TestAddress = read1.GetString(read1.GetOrdinal("TestAddress"));
                 }
             }
+            read1.Close();
             return resultgfxt;
         }
 
@@ -333,6 +336,7 @@ namespace Commondll
                 resultgfxt.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
                 result.Add(resultgfxt);
             }
+            read1.Close();
             return result;
         }
 
@@ -358,6 +362,7 @@ namespace Commondll
                 resultgfxt.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
                 result.Add(resultgfxt);
             }
+            read1.Close();
             return result;
         }
 

@@ -27,14 +27,16 @@ namespace Commondll.tool
         public static XmlDocument ProcessItem(string URL)
         {
             WebRequest _webrequest = WebRequest.Create(URL);
-            WebResponse _webresponse = _webrequest.GetResponse();
-            System.IO.Stream stream = _webresponse.GetResponseStream();
+            using (WebResponse _webresponse = _webrequest.GetResponse())
+            {
+                System.IO.Stream stream = _webresponse.GetResponseStream();
 
-            XmlDocument xmldoc = new XmlDocument();
-            xmldoc.Load(stream);
+                XmlDocument xmldoc = new XmlDocument();
+                xmldoc.Load(stream);
 
 
-            return xmldoc;
+                return xmldoc;
+            }
         }
 
         /// <summary>
