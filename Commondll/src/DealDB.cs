@@ -250,7 +250,7 @@ namespace Commondll
         {
             // Always reads only the row with listid 1. If that row is missing, an object with
             // every property null is returned.
-            data resultgfxt = new data();
+            data resultdata = new data();
             SQLiteDataReader read1 = sql.ReadFullTable(TABLE, "listid=1");
             while (read1.Read())
             {
@@ -260,57 +260,57 @@ namespace Commondll
                 {
                     // listid is read as a 32-bit integer and turned into text to fit the
                     // string-only record.
-                    resultgfxt.listid = read1.GetInt32(read1.GetOrdinal("listid")).ToString();
+                    resultdata.listid = read1.GetInt32(read1.GetOrdinal("listid")).ToString();
                     // GetString throws on a NULL column, so every column read here must hold text
                     // in row 1.
-                    resultgfxt.LocalCurrentTime = read1.GetString(read1.GetOrdinal("LocalCurrentTime"));
-                    resultgfxt.RunTime = read1.GetString(read1.GetOrdinal("RunTime"));
-                    resultgfxt.MemoryUsage = read1.GetString(read1.GetOrdinal("MemoryUsage"));
-                    resultgfxt.CpuUsage = read1.GetString(read1.GetOrdinal("CpuUsage"));
-                    resultgfxt.UP = read1.GetString(read1.GetOrdinal("UP"));
-                    resultgfxt.AdapterName = read1.GetString(read1.GetOrdinal("AdapterName"));
-                    resultgfxt.Description = read1.GetString(read1.GetOrdinal("Description"));
-                    resultgfxt.GateAway = read1.GetString(read1.GetOrdinal("GateAway"));
-                    resultgfxt.InByte = read1.GetString(read1.GetOrdinal("InByte"));
-                    resultgfxt.OutByte = read1.GetString(read1.GetOrdinal("OutByte"));
-                    resultgfxt.MacAddr = read1.GetString(read1.GetOrdinal("MacAddr"));
-                    resultgfxt.IpAddress = read1.GetString(read1.GetOrdinal("IpAddress"));
-                    resultgfxt.IpMask = read1.GetString(read1.GetOrdinal("IpMask"));
-                    resultgfxt.DownloadRate = read1.GetString(read1.GetOrdinal("DownloadRate"));
-                    resultgfxt.UploadRate = read1.GetString(read1.GetOrdinal("UploadRate"));
-                    resultgfxt.TimeNumber = read1.GetString(read1.GetOrdinal("TimeNumber"));
-                    resultgfxt.UploadMax = read1.GetString(read1.GetOrdinal("UploadMax"));
-                    resultgfxt.DownloadMax = read1.GetString(read1.GetOrdinal("DownloadMax"));
-                    resultgfxt.BandwidthDownload = read1.GetString(read1.GetOrdinal("BandwidthDownload"));
-                    resultgfxt.BandwidthUpload = read1.GetString(read1.GetOrdinal("BandwidthUpload"));
-                    resultgfxt.JBInformation = read1.GetString(read1.GetOrdinal("JBInformation"));
-                    resultgfxt.CPUInformation = read1.GetString(read1.GetOrdinal("CPUInformation"));
-                    resultgfxt.NCInformation = read1.GetString(read1.GetOrdinal("NCInformation"));
-                    resultgfxt.YPInformation = read1.GetString(read1.GetOrdinal("YPInformation"));
-                    resultgfxt.PMInformation = read1.GetString(read1.GetOrdinal("PMInformation"));
-                    resultgfxt.JKInformation = read1.GetString(read1.GetOrdinal("JKInformation"));
-                    resultgfxt.SXTInformation = read1.GetString(read1.GetOrdinal("SXTInformation"));
-                    resultgfxt.ReportTime = read1.GetString(read1.GetOrdinal("ReportTime"));
+                    resultdata.LocalCurrentTime = read1.GetString(read1.GetOrdinal("LocalCurrentTime"));
+                    resultdata.RunTime = read1.GetString(read1.GetOrdinal("RunTime"));
+                    resultdata.MemoryUsage = read1.GetString(read1.GetOrdinal("MemoryUsage"));
+                    resultdata.CpuUsage = read1.GetString(read1.GetOrdinal("CpuUsage"));
+                    resultdata.UP = read1.GetString(read1.GetOrdinal("UP"));
+                    resultdata.AdapterName = read1.GetString(read1.GetOrdinal("AdapterName"));
+                    resultdata.Description = read1.GetString(read1.GetOrdinal("Description"));
+                    resultdata.GateAway = read1.GetString(read1.GetOrdinal("GateAway"));
+                    resultdata.InByte = read1.GetString(read1.GetOrdinal("InByte"));
+                    resultdata.OutByte = read1.GetString(read1.GetOrdinal("OutByte"));
+                    resultdata.MacAddr = read1.GetString(read1.GetOrdinal("MacAddr"));
+                    resultdata.IpAddress = read1.GetString(read1.GetOrdinal("IpAddress"));
+                    resultdata.IpMask = read1.GetString(read1.GetOrdinal("IpMask"));
+                    resultdata.DownloadRate = read1.GetString(read1.GetOrdinal("DownloadRate"));
+                    resultdata.UploadRate = read1.GetString(read1.GetOrdinal("UploadRate"));
+                    resultdata.TimeNumber = read1.GetString(read1.GetOrdinal("TimeNumber"));
+                    resultdata.UploadMax = read1.GetString(read1.GetOrdinal("UploadMax"));
+                    resultdata.DownloadMax = read1.GetString(read1.GetOrdinal("DownloadMax"));
+                    resultdata.BandwidthDownload = read1.GetString(read1.GetOrdinal("BandwidthDownload"));
+                    resultdata.BandwidthUpload = read1.GetString(read1.GetOrdinal("BandwidthUpload"));
+                    resultdata.JBInformation = read1.GetString(read1.GetOrdinal("JBInformation"));
+                    resultdata.CPUInformation = read1.GetString(read1.GetOrdinal("CPUInformation"));
+                    resultdata.NCInformation = read1.GetString(read1.GetOrdinal("NCInformation"));
+                    resultdata.YPInformation = read1.GetString(read1.GetOrdinal("YPInformation"));
+                    resultdata.PMInformation = read1.GetString(read1.GetOrdinal("PMInformation"));
+                    resultdata.JKInformation = read1.GetString(read1.GetOrdinal("JKInformation"));
+                    resultdata.SXTInformation = read1.GetString(read1.GetOrdinal("SXTInformation"));
+                    resultdata.ReportTime = read1.GetString(read1.GetOrdinal("ReportTime"));
                     // Only the first of the six spare ComputerParameter fields is read back;
                     // fields 2 to 6 stay null.
-                    resultgfxt.ComputerParameter1 = read1.GetString(read1.GetOrdinal("ComputerParameter1"));
+                    resultdata.ComputerParameter1 = read1.GetString(read1.GetOrdinal("ComputerParameter1"));
                 }
                 else
                 {
                     // Reached for SchoolInformation. A process table passed here has none of these
                     // columns, so GetOrdinal throws. The three spare school fields are not read
                     // back.
-                    resultgfxt.listid = read1.GetInt32(read1.GetOrdinal("listid")).ToString();
-                    resultgfxt.BBTCode = read1.GetString(read1.GetOrdinal("BBTCode"));
-                    resultgfxt.SchoolName = read1.GetString(read1.GetOrdinal("SchoolName"));
-                    resultgfxt.ClassName = read1.GetString(read1.GetOrdinal("ClassName"));
-                    resultgfxt.IP = read1.GetString(read1.GetOrdinal("IP"));
-                    resultgfxt.NetworkArea = read1.GetString(read1.GetOrdinal("NetworkArea"));
-                    resultgfxt.TestAddress = read1.GetString(read1.GetOrdinal("TestAddress"));
+                    resultdata.listid = read1.GetInt32(read1.GetOrdinal("listid")).ToString();
+                    resultdata.BBTCode = read1.GetString(read1.GetOrdinal("BBTCode"));
+                    resultdata.SchoolName = read1.GetString(read1.GetOrdinal("SchoolName"));
+                    resultdata.ClassName = read1.GetString(read1.GetOrdinal("ClassName"));
+                    resultdata.IP = read1.GetString(read1.GetOrdinal("IP"));
+                    resultdata.NetworkArea = read1.GetString(read1.GetOrdinal("NetworkArea"));
+                    resultdata.TestAddress = read1.GetString(read1.GetOrdinal("TestAddress"));
                 }
             }
             read1.Close();
-            return resultgfxt;
+            return resultdata;
         }
 
         /// <summary>
@@ -327,14 +327,14 @@ namespace Commondll
             SQLiteDataReader read1 = sql.ReadFullTable(TABLE, "1=1");
             while (read1.Read())
             {
-                data resultgfxt = new data();
+                data resultdata = new data();
                 int resultlistid = read1.GetInt32(read1.GetOrdinal("listid"));
                 // Each of these columns must hold text, since GetString throws on NULL.
-                resultgfxt.ProcessName = read1.GetString(read1.GetOrdinal("ProcessName"));
-                resultgfxt.ProgramName = read1.GetString(read1.GetOrdinal("ProgramName"));
-                resultgfxt.TimeNum = read1.GetString(read1.GetOrdinal("TimeNum"));
-                resultgfxt.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
-                result.Add(resultgfxt);
+                resultdata.ProcessName = read1.GetString(read1.GetOrdinal("ProcessName"));
+                resultdata.ProgramName = read1.GetString(read1.GetOrdinal("ProgramName"));
+                resultdata.TimeNum = read1.GetString(read1.GetOrdinal("TimeNum"));
+                resultdata.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
+                result.Add(resultdata);
             }
             read1.Close();
             return result;
@@ -354,13 +354,13 @@ namespace Commondll
             SQLiteDataReader read1 = sql.ReadFullTable(TABLE, where);
             while (read1.Read())
             {
-                data resultgfxt = new data();
+                data resultdata = new data();
                 int resultlistid = read1.GetInt32(read1.GetOrdinal("listid"));
-                resultgfxt.ProcessName = read1.GetString(read1.GetOrdinal("ProcessName"));
-                resultgfxt.ProgramName = read1.GetString(read1.GetOrdinal("ProgramName"));
-                resultgfxt.TimeNum = read1.GetString(read1.GetOrdinal("TimeNum"));
-                resultgfxt.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
-                result.Add(resultgfxt);
+                resultdata.ProcessName = read1.GetString(read1.GetOrdinal("ProcessName"));
+                resultdata.ProgramName = read1.GetString(read1.GetOrdinal("ProgramName"));
+                resultdata.TimeNum = read1.GetString(read1.GetOrdinal("TimeNum"));
+                resultdata.TimeStr = read1.GetString(read1.GetOrdinal("TimeStr"));
+                result.Add(resultdata);
             }
             read1.Close();
             return result;

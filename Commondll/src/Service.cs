@@ -11,13 +11,13 @@ namespace Commondll
   public  class Service
     {
       //启动服务
-        public void ServiceStart(string serviceName,string []servicePromeber)
+        public void ServiceStart(string serviceName,string []serviceParameters)
         {
-            using (ServiceController serviceCotrol = new ServiceController(serviceName))
+            using (ServiceController serviceControl = new ServiceController(serviceName))
             {
-                if (serviceCotrol.Status == ServiceControllerStatus.Stopped)
+                if (serviceControl.Status == ServiceControllerStatus.Stopped)
                 {
-                    serviceCotrol.Start(servicePromeber);
+                    serviceControl.Start(serviceParameters);
                 }
             }
         }
@@ -25,11 +25,11 @@ namespace Commondll
         //停止服务
         public void ServiceStop(string serviceName)
         {
-            using (ServiceController serviceCotrol = new ServiceController(serviceName))
+            using (ServiceController serviceControl = new ServiceController(serviceName))
             {
-                if (serviceCotrol.Status == ServiceControllerStatus.Running)
+                if (serviceControl.Status == ServiceControllerStatus.Running)
                 { 
-                    serviceCotrol.Stop();
+                    serviceControl.Stop();
                 }
             }
         }

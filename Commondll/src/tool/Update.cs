@@ -74,8 +74,8 @@ namespace Commondll.tool
 
            
             string currPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
-            string ptah = currPath + "BanBanTong.exe";
-            FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(ptah);
+            string exePath = currPath + "BanBanTong.exe";
+            FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(exePath);
             string newversion = fvi.FileVersion;
 
             string path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "BoardBBT" + "\\" + "UIConfig.ini";
