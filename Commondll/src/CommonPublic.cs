@@ -40,7 +40,7 @@ namespace Commondll
                 Process[] arrayProcess = System.Diagnostics.Process.GetProcesses();
                 foreach (Process p in arrayProcess)
                 {
-                    if (p.ProcessName.ToString() == pathName)
+                    if (p.ProcessName == pathName)
                     {
                         try
                         {

@@ -28,9 +28,8 @@ namespace Commondll
             try
             {
                 Random random = new Random();
-                // Next(0, 10) excludes 10, so i runs from 0 to 9 and always indexes the ten-entry
-                // array.
-                int i = random.Next(0, 10);
+                // Next excludes its upper bound, so i always indexes the array.
+                int i = random.Next(0, arrIP.Length);
                 CommonPublic.ip = "http://" + arrIP[i] + ":6070";
             }
             catch (Exception e)

@@ -11,7 +11,6 @@ namespace SystemInfo
         static void Main(string[] args)
         {
             string successMessage ="";
-            string FreeSpaceMsg = "" ;
             string DirLocation="";
             DriveInfo[] allDrives = DriveInfo.GetDrives();
 
@@ -21,11 +20,10 @@ namespace SystemInfo
             try
             {    
                 // get drive status
-                successMessage = successMessage +  "Following are the drive(s) status on <B>" + WindowsIdentity.GetCurrent().Name.ToString() +  "</B><BR>";
+                successMessage = successMessage +  "Following are the drive(s) status on <B>" + WindowsIdentity.GetCurrent().Name +  "</B><BR>";
                 successMessage = successMessage +  "<B>On Date/Time :</B> " + DateTime.Now + "<BR>";
                 foreach (DriveInfo d in allDrives)
                 {
-                    FreeSpaceMsg = "" ;
                     if(d.IsReady == true)
                     {
                         successMessage =  successMessage  + "<BR>-------------------------------------------------<BR>";
@@ -66,7 +64,7 @@ namespace SystemInfo
                 objMailMsg.From = new MailAddress("drive.monitor@mailer.example");
                 objMailMsg.ReplyTo = new MailAddress("drive.monitor@mailer.example");
                 objMailMsg.To.Add(File.ReadAllText(DirLocation + "\\email_ids.txt")); 
-                objMailMsg.Subject = "SysInfo - Drives status on " + WindowsIdentity.GetCurrent().Name.ToString();
+                objMailMsg.Subject = "SysInfo - Drives status on " + WindowsIdentity.GetCurrent().Name;
                 objMailMsg.Body = successMessage;
                 objMailMsg.IsBodyHtml = true;
                 // Base64 keeps the one-line HTML body within SMTP's 1000-character line limit.
